@@ -1,0 +1,7 @@
+namespace WPFSharedFiles.CommandLine
+{
+    public interface ICommandLineArgHandler
+    {
+        void HandleArgs(string[] args);
+    }
+}

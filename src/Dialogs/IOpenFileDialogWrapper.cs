@@ -1,0 +1,7 @@
+namespace WPFSharedFiles.Dialogs
+{
+    public interface IOpenFileDialogWrapper : IFileDialogWrapper
+    {
+        bool Multiselect { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace WPFSharedFiles.Dialogs
+{
+    public enum ReusableDialogButtonType
+    {
+        None,
+        PrimaryButton,
+        SecondaryButton,
+        ThirdButton
+    }
+}

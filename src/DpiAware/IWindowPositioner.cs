@@ -1,0 +1,9 @@
+using System;
+
+namespace WPFSharedFiles.DpiAware
+{
+    public interface IWindowPositioner
+    {
+        bool CenterWindowOnScreenWithMouse(IntPtr hwnd);
+    }
+}

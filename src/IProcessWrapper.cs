@@ -1,0 +1,9 @@
+using System.Diagnostics;
+
+namespace WPFSharedFiles
+{
+    public interface IProcessWrapper
+    {
+        void Start(ProcessStartInfo processStartInfo);
+    }
+}

@@ -1,0 +1,8 @@
+namespace WPFSharedFiles.Registry
+{
+    public interface IRegistryOperator
+    {
+        bool BackUpRecorderRegistryEntry(string filePath);
+        void DeleteRecorderRegistryEntry();
+    }
+}

@@ -1,0 +1,9 @@
+namespace WPFSharedFiles.Shortcuts
+{
+    public enum ShortcutInputStatus
+    {
+        Unassigned,
+        AwaitingInput,
+        Assigned,
+    }
+}

@@ -1,0 +1,7 @@
+namespace WPFSharedFiles.SingleInstance
+{
+    public interface INamedPipeClientStreamFactory
+    {
+        INamedPipeClientStream CreateNamedPipeClientStream(string pipeName);
+    }
+}

@@ -1,0 +1,7 @@
+namespace WPFSharedFiles.SingleInstance
+{
+    public interface INamedPipeServerStreamFactory
+    {
+        INamedPipeServerStream CreateNamedPipeServerStream(string pipeName);
+    }
+}

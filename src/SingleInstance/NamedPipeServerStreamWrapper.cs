@@ -1,0 +1,249 @@
+using System;
+using System.IO;
+using System.IO.Pipes;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Security.AccessControl;
+using SystemInterface.IO;
+
+namespace WPFSharedFiles.SingleInstance
+{
+	/// <summary>
+	/// Wrapper class for System.IO.Pipes.NamedPipeServerStream using the interface INamedPipeServerStream
+	/// </summary>
+	public class NamedPipeServerStreamWrapper : INamedPipeServerStream
+	{
+		/// <summary>
+		/// Every member forwards to this one stream, so the wrapper has no state of its own beyond
+		/// it.
+		/// </summary>
+		private readonly NamedPipeServerStream _namedPipeServerStream;
+
+		public NamedPipeServerStreamWrapper(string pipeName, PipeDirection direction, int maxNumberOfServerInstances, PipeTransmissionMode transmissionMode, PipeOptions options, int inBufferSize, int outBufferSize, PipeSecurity pipeSecurity)
+		{
+			_namedPipeServerStream = new NamedPipeServerStream(pipeName, direction, maxNumberOfServerInstances, transmissionMode, options, inBufferSize, outBufferSize, pipeSecurity);
+		}
+
+		/// <summary>
+		/// The stream is cast with "as", so a stream that is not a NamedPipeServerStream leaves the
+		/// field null. Every later call then throws NullReferenceException rather than failing
+		/// here.
+		/// </summary>
+		public NamedPipeServerStreamWrapper(Stream stream)
+		{
+			// Stream.Synchronized returns a wrapper type that is not a NamedPipeServerStream, so
+			// this cast can yield null for such input.
+			_namedPipeServerStream = stream as NamedPipeServerStream;
+		}
+
+		public IAsyncResult BeginWaitForConnection(AsyncCallback callback, object state)
+		{
+			return _namedPipeServerStream.BeginWaitForConnection(callback, state);
+		}
+
+		public void EndWaitForConnection(IAsyncResult asyncResult)
+		{
+			_namedPipeServerStream.EndWaitForConnection(asyncResult);
+		}
+
+		public void Close()
+		{
+			_namedPipeServerStream.Close();
+		}
+
+		/// <summary>
+		/// This is the standard dispose pattern. Finalization is suppressed because the inner
+		/// stream is released here and the class declares no finalizer of its own.
+		/// </summary>
+		public void Dispose()
+		{
+			Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+
+		/// <summary>
+		/// The inner stream is only touched when disposing is true, since a managed object may
+		/// already be finalized on the finalizer path.
+		/// </summary>
+		protected virtual void Dispose(bool disposing)
+		{
+			if (disposing)
+			{
+				_namedPipeServerStream.Dispose();
+			}
+		}
+
+		#region IStream Memebers
+		public bool CanRead
+		{
+			get { return _namedPipeServerStream.CanRead; }
+		}
+
+		public bool CanSeek
+		{
+			get { return _namedPipeServerStream.CanSeek; }
+		}
+
+		public bool CanTimeout
+		{
+			get { return _namedPipeServerStream.CanTimeout; }
+		}
+
+		public bool CanWrite
+		{
+			get { return _namedPipeServerStream.CanWrite; }
+		}
+
+		public long Length
+		{
+			get { return _namedPipeServerStream.Length; }
+		}
+
+		public long Position
+		{
+			get { return _namedPipeServerStream.Position; }
+			set { _namedPipeServerStream.Position = value; }
+		}
+
+		public int ReadTimeout
+		{
+			get { return _namedPipeServerStream.ReadTimeout; }
+			set { _namedPipeServerStream.ReadTimeout = value; }
+		}
+
+		public int WriteTimeout
+		{
+			get { return _namedPipeServerStream.WriteTimeout; }
+			set { _namedPipeServerStream.WriteTimeout = value; }
+		}
+
+		/// <summary>
+		/// This exposes the raw stream so callers such as StreamWriter or CopyTo can use it
+		/// directly. Whoever takes it can close the pipe underneath this wrapper.
+		/// </summary>
+		public Stream StreamInstance
+		{
+			get { return _namedPipeServerStream;  }
+		}
+
+		public IAsyncResult BeginRead(byte[] buffer, int offset, int count, AsyncCallback callback, Object state)
+		{
+			return _namedPipeServerStream.BeginRead(buffer, offset, count, callback, state);
+		}
+
+		public IAsyncResult BeginWrite(byte[] buffer, int offset, int count, AsyncCallback callback, Object state)
+		{
+			return _namedPipeServerStream.BeginWrite(buffer, offset, count, callback, state);
+		}
+
+		public int EndRead(IAsyncResult asyncResult)
+		{
+			return _namedPipeServerStream.EndRead(asyncResult);
+		}
+
+		public void EndWrite(IAsyncResult asyncResult)
+		{
+			_namedPipeServerStream.EndWrite(asyncResult);
+		}
+
+		public void Flush()
+		{
+			_namedPipeServerStream.Flush();
+		}
+
+		public Task FlushAsync()
+		{
+			return _namedPipeServerStream.FlushAsync();
+		}
+
+		public int Read(byte[] buffer, int offset, int count)
+		{
+			return _namedPipeServerStream.Read(buffer, offset, count);
+		}
+
+		public Task<int> ReadAsync(byte[] buffer, int offset, int count)
+		{
+			return _namedPipeServerStream.ReadAsync(buffer, offset, count);
+		}
+
+		public Task<int> ReadAsync(byte[] buffer, int offset, int count, CancellationToken cancellationToken)
+		{
+			return _namedPipeServerStream.ReadAsync(buffer, offset, count, cancellationToken);
+		}
+
+		public int ReadByte()
+		{
+			return _namedPipeServerStream.ReadByte();
+		}
+
+		public long Seek(long offset, SeekOrigin origin)
+		{
+			return _namedPipeServerStream.Seek(offset, origin);
+		}
+
+		public void SetLength(long value)
+		{
+			_namedPipeServerStream.SetLength(value);
+		}
+
+		/// <summary>
+		/// The argument's stream is wrapped, not this instance's. The result passes through the
+		/// Stream constructor and so inherits its null-cast behaviour.
+		/// </summary>
+		public IStream Synchronized(IStream stream)
+		{
+			return new NamedPipeServerStreamWrapper(Stream.Synchronized(stream.StreamInstance));
+		}
+
+		public void Write(byte[] buffer, int offset, int count)
+		{
+			_namedPipeServerStream.Write(buffer, offset, count);
+		}
+
+		public Task WriteAsync(byte[] buffer, int offset, int count)
+		{
+			return _namedPipeServerStream.WriteAsync(buffer, offset, count);
+		}
+
+
+		public Task WriteAsync(byte[] buffer, int offset, int count, CancellationToken cancellationToken)
+		{
+			return _namedPipeServerStream.WriteAsync(buffer, offset, count, cancellationToken);
+		}
+
+		public void WriteByte(byte value)
+		{
+			_namedPipeServerStream.WriteByte(value);
+		}
+
+		/// <summary>
+		/// CopyTo and CopyToAsync unwrap the destination through StreamInstance, so the destination
+		/// must expose a real Stream.
+		/// </summary>
+		public void CopyTo(IStream destination)
+		{
+			_namedPipeServerStream.CopyTo(destination.StreamInstance);
+		}
+
+		public void CopyTo(IStream destination, int bufferSize)
+		{
+			_namedPipeServerStream.CopyTo(destination.StreamInstance, bufferSize);
+		}
+
+		public Task CopyToAsync(IStream destination)
+		{
+			return _namedPipeServerStream.CopyToAsync(destination.StreamInstance);
+		}
+
+		public Task CopyToAsync(IStream destination, int bufferSize)
+		{
+			return _namedPipeServerStream.CopyToAsync(destination.StreamInstance, bufferSize);
+		}
+
+		public Task CopyToAsync(IStream destination, int bufferSize, CancellationToken cancellationToken)
+		{
+			return _namedPipeServerStream.CopyToAsync(destination.StreamInstance, bufferSize, cancellationToken);
+		}
+		#endregion IStream Memebers
+	}
+}
