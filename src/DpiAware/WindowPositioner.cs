@@ -81,9 +81,9 @@ namespace WPFSharedFiles.DpiAware
 			var xPos = (monitorInfo.rcWork.Left + (monitorInfo.rcWork.Width / 2)) - (windowWidth / 2);
 
 			// NOSIZE makes the zero width and height below ignored, so only the position changes.
-			var uFlags = NativeMethodDefinitions._SWP.SWP_NOSIZE
-					   | NativeMethodDefinitions._SWP.SWP_NOZORDER
-					   | NativeMethodDefinitions._SWP.SWP_NOACTIVATE;
+			var uFlags = (int)(SetWindowPosFlags.SWP_NOSIZE
+					   | SetWindowPosFlags.SWP_NOZORDER
+					   | SetWindowPosFlags.SWP_NOACTIVATE);
 
 			return _nativeMethodsWrapper.SetWindowPos(hwnd, IntPtr.Zero, xPos, yPos, 0, 0, uFlags);
 		}

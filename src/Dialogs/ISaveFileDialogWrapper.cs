@@ -1,0 +1,6 @@
+namespace WPFSharedFiles.Dialogs
+{
+    public interface ISaveFileDialogWrapper : IFileDialogWrapper
+    {
+    }
+}
