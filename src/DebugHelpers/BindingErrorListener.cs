@@ -50,10 +50,11 @@ namespace WPFSharedFiles.DebugHelpers
 				return;
 			}
 
-			// All other messages only queue an empty action on the UI thread; with no Application,
-			// nothing happens.
+			// All other messages are thrown on the UI thread, so a binding error stops a debugging
+			// session where it shows; with no Application, nothing happens.
 			Application.Current?.Dispatcher.BeginInvoke(new Action(() =>
 			{
+				throw new InvalidOperationException(message);
 			}));
 		}
 	}
