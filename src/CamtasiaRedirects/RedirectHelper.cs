@@ -8,7 +8,7 @@ namespace CamtasiaRedirects
         /// Stand-in base address under a reserved documentation domain: the real redirect server
         /// can't be had.
         /// </summary>
-        public const string RedirectBaseAddress = "https://redirect.example.com/?target=";
+        private const string RedirectBaseAddress = "https://redirect.example.com/?target=";
 
         /// <summary>
         /// Forms the redirect address for a URL target, one of the constants in <see cref="CamtasiaURLTargets"/>.
