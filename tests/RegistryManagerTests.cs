@@ -27,6 +27,13 @@ namespace WPFSharedFiles.Tests
             _registryManager.WriteCurrentUserKey(_path, "Name", "value");
 
             Assert.Equal("value", _registryManager.ReadCurrentUserKey(_path, "Name", "default"));
+
+            _registryManager.WriteCurrentUserKey(_path, "Flag", true);
+            _registryManager.WriteCurrentUserKey(_path, "Size", 5000000000L);
+
+            Assert.True(_registryManager.ReadCurrentUserKey(_path, "Flag", false));
+            Assert.Equal(5000000000L, _registryManager.ReadCurrentUserKey(_path, "Size", 0L));
+            Assert.Empty(_logger.Exceptions);
         }
 
         [Fact]
@@ -42,7 +49,7 @@ namespace WPFSharedFiles.Tests
             _registryManager.WriteCurrentUserKey(_path, "Name", "text");
 
             Assert.Equal(42, _registryManager.ReadCurrentUserKey(_path, "Name", 42));
-            Assert.IsType<InvalidCastException>(Assert.Single(_logger.Exceptions));
+            Assert.IsType<FormatException>(Assert.Single(_logger.Exceptions));
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.IO.Pipes;
 using System.Threading.Tasks;
 using Example;
 using WPFSharedFiles.SingleInstance;
@@ -55,6 +56,19 @@ namespace WPFSharedFiles.Tests
 
             Assert.IsType<InvalidOperationException>(Assert.Single(_logger.Exceptions));
             Assert.Equal(1, _displayer.Shown);
+        }
+
+        [Fact]
+        public void SynchronizedServerStreamForwardsToThePipe()
+        {
+            using (var server = new NamedPipeServerStreamWrapper(new PipeName().Name, PipeDirection.In, 1,
+                PipeTransmissionMode.Byte, PipeOptions.None, 0, 0, null))
+            {
+                var synchronized = (NamedPipeServerStreamWrapper)server.Synchronized(server);
+
+                Assert.True(synchronized.CanRead);
+                Assert.NotNull(synchronized.StreamInstance);
+            }
         }
     }
 }

@@ -34,6 +34,11 @@ namespace WPFSharedFiles.AttachedBehaviors
         protected override void OnDetaching()
         {
             AssociatedObject.SourceInitialized -= OnSourceInitialized;
+            IntPtr hwnd = new WindowInteropHelper(AssociatedObject).Handle;
+            if (hwnd != IntPtr.Zero)
+            {
+                HwndSource.FromHwnd(hwnd)?.RemoveHook(WndProc);
+            }
         }
 
         public Shape FlashShape

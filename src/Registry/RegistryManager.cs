@@ -38,9 +38,11 @@ namespace WPFSharedFiles.Registry
         {
             try
             {
-                // A missing value yields defaultValue. A stored value of another type makes the
-                // cast throw InvalidCastException, which is logged and falls back to defaultValue.
-                return (T)registryKey.GetValue(key, defaultValue);
+                // A missing value yields defaultValue. A bool or long is stored as its string, so a
+                // stored value of another type is converted to T; one that can't be is logged and
+                // falls back to defaultValue.
+                var value = registryKey.GetValue(key, defaultValue);
+                return value is T || value == null ? (T)value : (T)Convert.ChangeType(value, typeof(T));
             }
             catch (SystemException exception)
             {

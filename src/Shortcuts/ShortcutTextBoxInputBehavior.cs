@@ -81,8 +81,6 @@ namespace WPFSharedFiles.Shortcuts
             AssociatedObject.PreviewKeyUp += OnAttachedTextBoxPreviewKeyUp;
             AssociatedObject.GotKeyboardFocus += OnAttachedTextBoxGotKeyboardFocus;
             AssociatedObject.LostKeyboardFocus += OnAttachedTextBoxLostKeyboardFocus;
-            // The SelectionChanged handler is not removed in OnDetaching, so it stays attached
-            // after the behavior detaches.
             AssociatedObject.SelectionChanged += AssociatedObject_SelectionChanged;
             AssociatedObject.Loaded += AssociatedObject_Loaded;
 
@@ -134,6 +132,8 @@ namespace WPFSharedFiles.Shortcuts
             AssociatedObject.GotKeyboardFocus -= OnAttachedTextBoxGotKeyboardFocus;
             AssociatedObject.LostKeyboardFocus -= OnAttachedTextBoxLostKeyboardFocus;
             AssociatedObject.Loaded -= AssociatedObject_Loaded;
+            AssociatedObject.SelectionChanged -= AssociatedObject_SelectionChanged;
+            DataObject.RemoveCopyingHandler(AssociatedObject, CopyingHandler);
         }
 
         private void SetShortcutInputStatus(ShortcutInputStatus shortcutInputStatus)

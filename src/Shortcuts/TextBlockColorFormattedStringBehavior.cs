@@ -24,6 +24,15 @@ namespace WPFSharedFiles.Shortcuts
         /// </summary>
         private static readonly string _formatRegex = "(\\{.})".NeverTranslate();
 
+        /// <summary>
+        /// Each behaviour gets its own arguments collection, since the metadata's default is one
+        /// instance shared by all of them.
+        /// </summary>
+        public TextBlockColorFormattedStringBehavior()
+        {
+            StringFormatArguments = new ObservableCollection<string>();
+        }
+
         #region UnformattedString
 
         public static readonly DependencyProperty UnformattedStringProperty =
@@ -63,32 +72,38 @@ namespace WPFSharedFiles.Shortcuts
         {
             get => (ObservableCollection<string>)GetValue(StringFormatArgumentsProperty);
 
-            // Handlers are moved here only when the CLR setter is used. Values set through
-            // bindings bypass it, so in-place changes to a bound collection do not refresh.
-            set
-            {
-                if (StringFormatArguments != null)
-                {
-                    StringFormatArguments.CollectionChanged -= FormatArgumentsChangedHandler;
-                }
-
-                SetValue(StringFormatArgumentsProperty, value);
-                
-                if(value != null)
-                {
-                    value.CollectionChanged += FormatArgumentsChangedHandler;
-                }
-            }  
+            set => SetValue(StringFormatArgumentsProperty, value);
         }
 
+        /// <summary>
+        /// Handlers are moved here, so a collection set through XAML or a binding refreshes on
+        /// in-place changes too.
+        /// </summary>
         private static void OnStringFormatArgumentsChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
-            ((TextBlockColorFormattedStringBehavior)sender).OnStringFormatArgumentsChanged();
+            var behavior = (TextBlockColorFormattedStringBehavior)sender;
+            if (e.OldValue is ObservableCollection<string> oldArguments)
+            {
+                oldArguments.CollectionChanged -= behavior.FormatArgumentsChangedHandler;
+            }
+
+            if (e.NewValue is ObservableCollection<string> newArguments)
+            {
+                newArguments.CollectionChanged += behavior.FormatArgumentsChangedHandler;
+            }
+            behavior.OnStringFormatArgumentsChanged();
         }
 
+        /// <summary>
+        /// An argument and its brush are added one after the other, so the text is refilled only
+        /// once both collections are in step again.
+        /// </summary>
         private void FormatArgumentsChangedHandler(object sender, NotifyCollectionChangedEventArgs notifyCollectionChangedEventArgs)
         {
-            FillTextBlockWithFormattedInlines();
+            if (StringFormatArguments.Count == StringFormatColors?.Count)
+            {
+                FillTextBlockWithFormattedInlines();
+            }
         }
 
         private void OnStringFormatArgumentsChanged()
@@ -107,30 +122,30 @@ namespace WPFSharedFiles.Shortcuts
         {
             get => (ObservableCollection<Brush>)GetValue(StringFormatColorsProperty);
 
-            set
-            {
-                if(StringFormatColors != null)
-                {
-                    StringFormatColors.CollectionChanged -= FormatColorsChangedHandler;
-                }
-
-                SetValue(StringFormatColorsProperty, value);
-                
-                if(value != null)
-                {
-                    value.CollectionChanged += FormatColorsChangedHandler;
-                }
-            }
+            set => SetValue(StringFormatColorsProperty, value);
         }
 
         private static void OnStringFormatColorsChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
-            ((TextBlockColorFormattedStringBehavior)sender).OnStringFormatColorsChanged();
+            var behavior = (TextBlockColorFormattedStringBehavior)sender;
+            if (e.OldValue is ObservableCollection<Brush> oldColors)
+            {
+                oldColors.CollectionChanged -= behavior.FormatColorsChangedHandler;
+            }
+
+            if (e.NewValue is ObservableCollection<Brush> newColors)
+            {
+                newColors.CollectionChanged += behavior.FormatColorsChangedHandler;
+            }
+            behavior.OnStringFormatColorsChanged();
         }
 
         private void FormatColorsChangedHandler(object sender, NotifyCollectionChangedEventArgs notifyCollectionChangedEventArgs)
         {
-            FillTextBlockWithFormattedInlines();
+            if (StringFormatArguments?.Count == StringFormatColors.Count)
+            {
+                FillTextBlockWithFormattedInlines();
+            }
         }
 
         private void OnStringFormatColorsChanged()
@@ -147,8 +162,8 @@ namespace WPFSharedFiles.Shortcuts
                 return;
             }
 
-            // Every argument needs a brush at the same index. Unequal counts throw rather than
-            // render partially.
+            // Every argument needs a brush at the same index. Collections set with unequal counts
+            // throw rather than render partially; in-place edits wait until the counts match.
             if (StringFormatArguments.Count != StringFormatColors.Count)
                 throw new CollectionsOutOfSyncException();
 

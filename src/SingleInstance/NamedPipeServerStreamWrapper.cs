@@ -15,9 +15,9 @@ namespace WPFSharedFiles.SingleInstance
 	{
 		/// <summary>
 		/// Every member forwards to this one stream, so the wrapper has no state of its own beyond
-		/// it.
+		/// it. It is a NamedPipeServerStream, or a stream wrapping one such as Stream.Synchronized's.
 		/// </summary>
-		private readonly NamedPipeServerStream _namedPipeServerStream;
+		private readonly Stream _namedPipeServerStream;
 
 		public NamedPipeServerStreamWrapper(string pipeName, PipeDirection direction, int maxNumberOfServerInstances, PipeTransmissionMode transmissionMode, PipeOptions options, int inBufferSize, int outBufferSize, PipeSecurity pipeSecurity)
 		{
@@ -25,25 +25,22 @@ namespace WPFSharedFiles.SingleInstance
 		}
 
 		/// <summary>
-		/// The stream is cast with "as", so a stream that is not a NamedPipeServerStream leaves the
-		/// field null. Every later call then throws NullReferenceException rather than failing
-		/// here.
+		/// The stream is kept as given, so a stream that is not a NamedPipeServerStream serves every
+		/// stream member; only the connection members need the pipe itself.
 		/// </summary>
 		public NamedPipeServerStreamWrapper(Stream stream)
 		{
-			// Stream.Synchronized returns a wrapper type that is not a NamedPipeServerStream, so
-			// this cast can yield null for such input.
-			_namedPipeServerStream = stream as NamedPipeServerStream;
+			_namedPipeServerStream = stream;
 		}
 
 		public IAsyncResult BeginWaitForConnection(AsyncCallback callback, object state)
 		{
-			return _namedPipeServerStream.BeginWaitForConnection(callback, state);
+			return ((NamedPipeServerStream)_namedPipeServerStream).BeginWaitForConnection(callback, state);
 		}
 
 		public void EndWaitForConnection(IAsyncResult asyncResult)
 		{
-			_namedPipeServerStream.EndWaitForConnection(asyncResult);
+			((NamedPipeServerStream)_namedPipeServerStream).EndWaitForConnection(asyncResult);
 		}
 
 		public void Close()
@@ -187,8 +184,7 @@ namespace WPFSharedFiles.SingleInstance
 		}
 
 		/// <summary>
-		/// The argument's stream is wrapped, not this instance's. The result passes through the
-		/// Stream constructor and so inherits its null-cast behaviour.
+		/// The argument's stream is wrapped, not this instance's, through the Stream constructor.
 		/// </summary>
 		public IStream Synchronized(IStream stream)
 		{
