@@ -75,35 +75,11 @@ namespace WPFSharedFiles.Shortcuts
             set => SetValue(StringFormatArgumentsProperty, value);
         }
 
-        /// <summary>
-        /// Handlers are moved here, so a collection set through XAML or a binding refreshes on
-        /// in-place changes too.
-        /// </summary>
         private static void OnStringFormatArgumentsChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
             var behavior = (TextBlockColorFormattedStringBehavior)sender;
-            if (e.OldValue is ObservableCollection<string> oldArguments)
-            {
-                oldArguments.CollectionChanged -= behavior.FormatArgumentsChangedHandler;
-            }
-
-            if (e.NewValue is ObservableCollection<string> newArguments)
-            {
-                newArguments.CollectionChanged += behavior.FormatArgumentsChangedHandler;
-            }
+            behavior.MoveCollectionChangedHandler(e);
             behavior.OnStringFormatArgumentsChanged();
-        }
-
-        /// <summary>
-        /// An argument and its brush are added one after the other, so the text is refilled only
-        /// once both collections are in step again.
-        /// </summary>
-        private void FormatArgumentsChangedHandler(object sender, NotifyCollectionChangedEventArgs notifyCollectionChangedEventArgs)
-        {
-            if (StringFormatArguments.Count == StringFormatColors?.Count)
-            {
-                FillTextBlockWithFormattedInlines();
-            }
         }
 
         private void OnStringFormatArgumentsChanged()
@@ -128,24 +104,8 @@ namespace WPFSharedFiles.Shortcuts
         private static void OnStringFormatColorsChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
             var behavior = (TextBlockColorFormattedStringBehavior)sender;
-            if (e.OldValue is ObservableCollection<Brush> oldColors)
-            {
-                oldColors.CollectionChanged -= behavior.FormatColorsChangedHandler;
-            }
-
-            if (e.NewValue is ObservableCollection<Brush> newColors)
-            {
-                newColors.CollectionChanged += behavior.FormatColorsChangedHandler;
-            }
+            behavior.MoveCollectionChangedHandler(e);
             behavior.OnStringFormatColorsChanged();
-        }
-
-        private void FormatColorsChangedHandler(object sender, NotifyCollectionChangedEventArgs notifyCollectionChangedEventArgs)
-        {
-            if (StringFormatArguments?.Count == StringFormatColors.Count)
-            {
-                FillTextBlockWithFormattedInlines();
-            }
         }
 
         private void OnStringFormatColorsChanged()
@@ -153,6 +113,35 @@ namespace WPFSharedFiles.Shortcuts
             FillTextBlockWithFormattedInlines();
         }
         #endregion StringFormatColors
+
+        /// <summary>
+        /// Handlers are moved when the property changes, so a collection set through XAML or a
+        /// binding refreshes on in-place changes too.
+        /// </summary>
+        private void MoveCollectionChangedHandler(DependencyPropertyChangedEventArgs e)
+        {
+            if (e.OldValue is INotifyCollectionChanged oldCollection)
+            {
+                oldCollection.CollectionChanged -= FormatCollectionChangedHandler;
+            }
+
+            if (e.NewValue is INotifyCollectionChanged newCollection)
+            {
+                newCollection.CollectionChanged += FormatCollectionChangedHandler;
+            }
+        }
+
+        /// <summary>
+        /// An argument and its brush are added one after the other, so the text is refilled only
+        /// once both collections are in step again.
+        /// </summary>
+        private void FormatCollectionChangedHandler(object sender, NotifyCollectionChangedEventArgs notifyCollectionChangedEventArgs)
+        {
+            if (StringFormatArguments?.Count == StringFormatColors?.Count)
+            {
+                FillTextBlockWithFormattedInlines();
+            }
+        }
 
         private void FillTextBlockWithFormattedInlines()
         {
