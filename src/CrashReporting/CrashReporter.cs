@@ -69,9 +69,9 @@ namespace WPFSharedFiles.CrashReporting
 			        SubmissionToken = "<crash-reporter-submission-token>",
 			        SendCrashLater = false,
 			        ProductName = "Camtasia",
-			        PrivacyPolicyUrl = RedirectHelper.FormRedirectUri("tsprivacy"),  
-					SupportPageUrl = RedirectHelper.FormRedirectUri("tssupport"),
-					ContactPageUrl = RedirectHelper.FormRedirectUri("tscontact")
+			        PrivacyPolicyUrl = RedirectHelper.FormRedirectUri(CamtasiaURLTargets.TSC_URL_TARGET_CAMSTUDIO_OBSADEX_PRIVACY),  
+					SupportPageUrl = RedirectHelper.FormRedirectUri(CamtasiaURLTargets.TSC_URL_TARGET_CAMSTUDIO_LEARNING_TECH_SUPPORT),
+					ContactPageUrl = RedirectHelper.FormRedirectUri(CamtasiaURLTargets.TSC_URL_TARGET_CAMSTUDIO_OBSADEX_CONTACT)
 			    };
 			    crashReporterParameters.AdditionalAttributes.Add(NeverTranslateClass.NeverTranslate("Edition"), EditionConstants.EditionName);
 			    _managedCrashReporter = crashReporterFactory.Create(crashReporterParameters);
@@ -119,8 +119,6 @@ namespace WPFSharedFiles.CrashReporting
         /// </summary>
         public void InitializeCrashReporting()
         {
-            // Managed first: native feedback and dump suppression both call into the managed
-            // reporter.
             InitializeManagedCrashReporting();
             InitializeNativeCrashReporting();
         }
@@ -139,8 +137,8 @@ namespace WPFSharedFiles.CrashReporting
         /// <summary>
         /// Native and managed caches use separate folders under local app data.
         /// </summary>
-        public static string NativeCachePath { get; } = Path.Combine(CamtasiaPathProvider.LocalAppData, @"CrashReportingNative");
+        public static string NativeCachePath { get; } = Path.Combine(CamtasiaPathProvider.LocalAppData, CrashReportingDefines.NativeCrashDirectory);
         
-        public static string ManagedCachePath { get; } = Path.Combine(CamtasiaPathProvider.LocalAppData, @"CrashReporting");
+        public static string ManagedCachePath { get; } = Path.Combine(CamtasiaPathProvider.LocalAppData, CrashReportingDefines.ManagedCrashDirectory);
     }
 }
