@@ -55,8 +55,9 @@ namespace WPFSharedFiles.DpiAware
 
 			var thisWindowDpi = _nativeMethodsWrapper.GetDpiForWindow(hwnd);
 
-			// Only a zero return counts as success; any other result aborts centering.
-			if (_nativeMethodsWrapper.GetDpiForMonitor(monitor, 0, out var monitorDpi, out _) != 0) // EFFECTIVE_DPI = 0
+			// MDT_DEFAULT asks for the effective DPI. Only a zero return counts as success; any other
+			// result aborts centering.
+			if (_nativeMethodsWrapper.GetDpiForMonitor(monitor, (int)MonitorDpiType.MDT_DEFAULT, out var monitorDpi, out _) != 0)
 			{
 				return false;
 			}
@@ -70,9 +71,9 @@ namespace WPFSharedFiles.DpiAware
 				// The window rect is in the window's current DPI; scaling to the target monitor's
 				// DPI predicts its size there. Example: 800 px at 96 dpi moved to a 144 dpi
 				// monitor becomes 800 * 1.5 = 1200 px.
-				var dpiRatio = ((double)monitorDpi / thisWindowDpi);
-				windowWidth = Convert.ToInt32((windowWidth * dpiRatio));
-				windowHeight = Convert.ToInt32((windowHeight * dpiRatio));
+				var dpiRatio = (double)monitorDpi / thisWindowDpi;
+				windowWidth = Convert.ToInt32(windowWidth * dpiRatio);
+				windowHeight = Convert.ToInt32(windowHeight * dpiRatio);
 			}
 
 			// Centers in the work area, which excludes the taskbar. Example: work area top 0,
