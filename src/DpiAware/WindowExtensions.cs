@@ -60,9 +60,7 @@ namespace WPFSharedFiles.DpiAware
 							{
 								ErrorLogger.LogError(
 									NeverTranslateClass.NeverTranslate("Unable to center window: " +
-										window.GetType().FullName),
-									@"E:\DTLTMP160135998\work\b8074b7c5534a0bd\WPFSharedFiles\DpiAware\WindowExtensions.cs",
-									nameof(DpiAwareWindowStartupLocationChanged), 43);
+										window.GetType().FullName));
 							}
 						}
 					}
