@@ -122,9 +122,8 @@ namespace WPFSharedFiles.Dialogs
 			bool showInTaskbar = false,
 			WindowStartupLocation windowStartupLocation = WindowStartupLocation.CenterOwner)
 		{
-			ReusableDialog reusableDialog = new ReusableDialog(content)
+			return new ReusableDialog(content)
 			{ Owner = owner, ShowInTaskbar = showInTaskbar, WindowStartupLocation = windowStartupLocation };
-			return reusableDialog;
 		}
 
 		/// <summary>
@@ -172,15 +171,14 @@ namespace WPFSharedFiles.Dialogs
 
 		/// <summary>
 		/// Sets the overall height of this dialog based on the height of the given
-		/// payload height 'd'
+		/// payload height 'contentHeight'
 		/// </summary>
-		public void SetHeightForContent(double d)
+		public void SetHeightForContent(double contentHeight)
 		{
-			var viewModel = this.DataContext as ReusableDialogViewModel;
 			// Example: content 200 with footer gives 200 + 35 + 60 = 295. The 60 matches the 24
 			// footer height plus 18 top and bottom margins.
-			var addedHeight = d + 35; // 35 covers the header.
-			if (viewModel.ShouldShowFooter)
+			var addedHeight = contentHeight + 35; // 35 covers the header.
+			if (ViewModel.ShouldShowFooter)
 			{
 				addedHeight += 60;
 			}
