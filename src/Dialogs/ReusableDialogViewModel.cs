@@ -379,7 +379,7 @@ namespace WPFSharedFiles.Dialogs
 			get
 			{
 				return _primaryButtonCommand ?? (_primaryButtonCommand = new RelayCommand(
-					new System.Action(PrimaryButtonHandler), new System.Func<bool>(PrimaryButtonCanClick)));
+					PrimaryButtonHandler, PrimaryButtonCanClick));
 			}
 		}
 		private ICommand _primaryButtonCommand;
@@ -412,7 +412,7 @@ namespace WPFSharedFiles.Dialogs
 			get
 			{
 				return _secondaryButtonCommand ?? (_secondaryButtonCommand = new RelayCommand(
-					new System.Action(SecondaryButtonHandler), new System.Func<bool>(() => true)));
+					SecondaryButtonHandler, () => true));
 			}
 		}
 		private ICommand _secondaryButtonCommand;
@@ -434,7 +434,7 @@ namespace WPFSharedFiles.Dialogs
 			get
 			{
 				return _thirdButtonCommand ?? (_thirdButtonCommand = new RelayCommand(
-					new System.Action(ThirdButtonHandler), new System.Func<bool>(() => true)));
+					ThirdButtonHandler, () => true));
 			}
 		}
 		private ICommand _thirdButtonCommand;
