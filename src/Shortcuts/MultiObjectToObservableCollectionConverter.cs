@@ -79,9 +79,7 @@ namespace WPFSharedFiles.Shortcuts
 		{
 			// A direct cast is used, so a null value makes ToArray throw and a different
 			// collection type throws InvalidCastException.
-			var o = (ObservableCollection<T>)value;
-			var newArray = o.ToArray();
-			return newArray;
+			return ((ObservableCollection<T>)value).ToArray();
 		}
 	}
 }
