@@ -91,9 +91,8 @@ namespace WPFSharedFiles.Shortcuts
 				// with no modifiers.
 				if (key != Key.None)
 				{
-					var mkc = new ModifierKeysConverter();
-					var result = mkc.ConvertFromInvariantString(modifierString);
-					modifiers = (ModifierKeys)result;
+					var modifierConverter = new ModifierKeysConverter();
+					modifiers = (ModifierKeys)modifierConverter.ConvertFromInvariantString(modifierString);
 				}
 
 				return new ShortcutCombination(key, modifiers);
@@ -178,7 +177,7 @@ namespace WPFSharedFiles.Shortcuts
 			{
                 // We only want the ID here - not a UI string.
                 // ReSharper disable once LocalizableElement
-                AddToken(sb, Convert.ToString((Key.D0 - key) * -1));
+                AddToken(sb, Convert.ToString(key - Key.D0));
 				return true;
 			}
 
@@ -250,16 +249,16 @@ namespace WPFSharedFiles.Shortcuts
 		/// includes no modifiers, it's not possible to press to keys at the same time and therefore the modifier
 		/// portion of a key/modifier combination should be null. So I added a check for the None keys == null cases
 		/// </remarks>
-		/// <param name="k">The key of a key-modifier set</param>
-		/// <param name="mk">The modifier of a key-modifier set</param>
+		/// <param name="key">The key of a key-modifier set</param>
+		/// <param name="modifierKeys">The modifier of a key-modifier set</param>
 		/// <returns>a localized string of the key values</returns>
-		public static string KeystrokeToString(Key k, ModifierKeys mk)
+		public static string KeystrokeToString(Key key, ModifierKeys modifierKeys)
 		{
 			var sb = new StringBuilder();
-			AddModifiers(sb, mk);
+			AddModifiers(sb, modifierKeys);
 			// A pressed modifier key is shown only through the modifier tokens, so holding Ctrl
 			// alone gives just the Ctrl token.
-			if (!IsValidModifierKey(k)) AddKey(sb, k);
+			if (!IsValidModifierKey(key)) AddKey(sb, key);
 			return sb.ToString();
 		}
 
