@@ -70,7 +70,7 @@ namespace WPFSharedFiles.SingleInstance
 			}
 		}
 
-		#region IStream Memebers
+		#region IStream Members
 		public bool CanRead
 		{
 			get { return _namedPipeServerStream.CanRead; }
@@ -240,6 +240,6 @@ namespace WPFSharedFiles.SingleInstance
 		{
 			return _namedPipeServerStream.CopyToAsync(destination.StreamInstance, bufferSize, cancellationToken);
 		}
-		#endregion IStream Memebers
+		#endregion IStream Members
 	}
 }
