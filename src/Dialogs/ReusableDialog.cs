@@ -59,7 +59,7 @@ namespace WPFSharedFiles.Dialogs
 		/// Creates and shows a <see cref="ReusableDialog"/> with the provided content.
 		/// </summary>
 		/// <param name="content"></param>
-		/// <returns><see cref="ReusableDialogResult"/> that the dialog was closed with.</returns>
+		/// <returns><see cref="ReusableDialogButtonType"/> that the dialog was closed with.</returns>
 		public static ReusableDialogButtonType ShowReusableDialog(ReusableDialogContent content)
 		{
 			ReusableDialog reusableDialog =
